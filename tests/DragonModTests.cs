@@ -6,7 +6,7 @@ using Xunit;
 
 public class DragonModTests
 {
-    private static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "../../../../src");
+    private static readonly string Folder = AppContext.BaseDirectory + "../../../../src";
     private readonly StringWriter output = new StringWriter();
 
     public DragonModTests()
@@ -17,7 +17,7 @@ public class DragonModTests
 
     private static T Def<T>(string defName) where T : Def => (T)LoadedModManager.defs.Find(d => d.defName == defName);
     private static float Commonality() => Def<ThingDef>("Green_Dragon_Race").race.wildBiomes[0].commonality;
-    private static string Saved() => XElement.Load(Path.Combine(LoadedModManager.ConfigFolder, "Mod_src_ModMain.xml")).Value;
+    private static string Saved() => XElement.Load(Path.Combine(LoadedModManager.ConfigFolder, "ModMain.xml")).Value;
 
     [Fact]
     public void FirstStartBindsDefsAndAppliesFactorOne()
@@ -31,7 +31,6 @@ public class DragonModTests
     public void SliderInGameIsRoundedSavedAppliedOnceAndReadOnNextStart()
     {
         LoadedModManager.Main(new[] { Folder, "3.1" });
-        Find.World.WorldTick();
         Assert.Equal("3", Saved());
         Assert.Equal(0.06f, Commonality(), 5);
         Assert.Equal(1f / 3, Def<PawnKindDef>("Green_Dragon_Kind").ecoSystemWeight, 5);
@@ -46,6 +45,10 @@ public class DragonModTests
         Assert.Contains("DragonMod_Multiplier_None", this.output.ToString());
         LoadedModManager.Main(new[] { Folder });
         Assert.Equal(0f, Commonality());
+        Assert.Equal(1f, Def<PawnKindDef>("Green_Dragon_Kind").ecoSystemWeight);
+        LoadedModManager.OpenSettings(1);
+        Find.World.WorldTick();
+        Assert.Equal(0.02f, Commonality());
     }
 
     [Fact]
@@ -55,5 +58,8 @@ public class DragonModTests
         Find.World = null;
         LoadedModManager.OpenSettings(2);
         Assert.Equal("2", Saved());
+        Find.World = new RimWorld.Planet.World();
+        Find.World.WorldTick();
+        Assert.Equal(0.04f, Commonality());
     }
 }

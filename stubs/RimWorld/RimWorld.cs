@@ -1,7 +1,6 @@
-// Stand-in for RimWorld and Unity: the types the mod calls, and a host that loads a mod folder and runs it.
+// Stand-in for RimWorld and Unity: the types the mod calls and a host that runs a mod folder.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,14 +9,9 @@ using RimWorld;
 using RimWorld.Planet;
 using UnityEngine;
 
-namespace UnityEngine { public struct Rect { public float x, y, width, height; } }
-
-namespace Verse.AI { public class JobDriver { } }
-
+namespace UnityEngine { public struct Rect { public float height; } }
 namespace Verse.AI.Group { public class Lord { } }
-
 namespace Verse.Sound { public class Sustainer { } }
-
 namespace RimWorld { public class DefOf : Attribute { } }
 
 namespace RimWorld.Planet
@@ -40,18 +34,12 @@ namespace RimWorld.Planet
 namespace Verse
 {
     public class StaticConstructorOnStartup : Attribute { }
-
     public class Def { public string defName; }
-
     public class ThingDef : Def { public RaceProperties race; }
-
     public class RaceProperties { public List<AnimalBiomeRecord> wildBiomes; }
-
     public class AnimalBiomeRecord { public float commonality; }
-
     public class PawnKindDef : Def { public float ecoSystemWeight; }
-
-    public class ModContentPack { public string FolderName; }
+    public class ModContentPack { }
 
     public class ModSettings
     {
@@ -62,7 +50,7 @@ namespace Verse
     {
         private string settingsFile;
         private ModSettings settings;
-        public Mod(ModContentPack content) => this.settingsFile = Path.Combine(LoadedModManager.ConfigFolder, "Mod_" + content.FolderName + "_" + this.GetType().Name + ".xml");
+        public Mod(ModContentPack content) => this.settingsFile = Path.Combine(LoadedModManager.ConfigFolder, this.GetType().Name + ".xml");
         public T GetSettings<T>() where T : ModSettings, new()
         {
             this.settings = new T();
@@ -108,11 +96,7 @@ namespace Verse
 
     public static class GenUI
     {
-        public static Rect TopHalf(Rect rect)
-        {
-            rect.height /= 2;
-            return rect;
-        }
+        public static Rect TopHalf(Rect rect) => new Rect { height = rect.height / 2 };
     }
 
     public static class Find { public static World World; }
@@ -132,7 +116,7 @@ namespace Verse
             Find.World.WorldTick();
             if (args.Length > 1)
             {
-                OpenSettings(float.Parse(args[1], CultureInfo.InvariantCulture));
+                OpenSettings(System.Xml.XmlConvert.ToSingle(args[1]));
                 Find.World.WorldTick();
             }
             foreach (Def def in defs) Console.WriteLine(def.defName + " " + string.Join(" ", def is ThingDef thing ? thing.race.wildBiomes.Select(b => b.commonality) : [((PawnKindDef)def).ecoSystemWeight]));
@@ -140,13 +124,13 @@ namespace Verse
         public static void LoadMod(string folder)
         {
             assemblies = Directory.GetFiles(Path.Combine(folder, "1.6", "Assemblies"), "*.dll").Select(Assembly.LoadFrom).ToList();
-            mods = Types<Mod>().Select(t => (Mod)Activator.CreateInstance(t, new ModContentPack { FolderName = new DirectoryInfo(folder).Name })).ToList();
+            mods = Types<Mod>().Select(t => (Mod)Activator.CreateInstance(t, new ModContentPack())).ToList();
             defs = Directory.GetFiles(Path.Combine(folder, "Defs"), "*.xml").SelectMany(file => XDocument.Load(file).Root.Elements()).Select(x => x.Name == "ThingDef"
                 ? new ThingDef { defName = (string)x.Element("defName"), race = new RaceProperties { wildBiomes = x.Descendants("wildBiomes").Elements().Select(b => new AnimalBiomeRecord { commonality = (float)b }).ToList() } }
-                : (Def)new PawnKindDef { defName = (string)x.Element("defName"), ecoSystemWeight = (float?)x.Element("ecoSystemWeight") ?? 1 }).ToList();
+                : (Def)new PawnKindDef { defName = (string)x.Element("defName"), ecoSystemWeight = 1 }).ToList();
             foreach (FieldInfo field in Types<object>().Where(t => t.IsDefined(typeof(DefOf))).SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)))
             {
-                Def def = defs.FirstOrDefault(d => d.defName == field.Name && field.FieldType.IsInstanceOfType(d));
+                Def def = defs.FirstOrDefault(d => d.defName == field.Name);
                 if (def == null) Console.WriteLine("Failed to find " + field.DeclaringType.Name + "." + field.Name);
                 field.SetValue(null, def);
             }

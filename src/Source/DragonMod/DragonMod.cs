@@ -46,9 +46,9 @@ namespace DragonMod
         {
             base.WriteSettings();
 
+            ModInfo.dragonFrequency = this.settings.dragonFrequency;
             WorldComponent_ModSettings worldSettings = Find.World != null ? Find.World.GetComponent<WorldComponent_ModSettings>() : null;
             if (worldSettings == null) return;
-            ModInfo.dragonFrequency = this.settings.dragonFrequency;
             worldSettings.dragonDefsModified = false;
         }
     }

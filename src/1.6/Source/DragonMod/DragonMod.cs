@@ -11,6 +11,7 @@ namespace DragonMod
 {
     public class WorldComponent_ModSettings : WorldComponent
     {
+        private static Dictionary<object, float> baseValues = new Dictionary<object, float>();
         private bool _dragonDefsModified = false;
         public bool dragonDefsModified
         {
@@ -52,13 +53,15 @@ namespace DragonMod
                 {
                     foreach (AnimalBiomeRecord wildBiome in race.race.wildBiomes)
                     {
-                        wildBiome.commonality *= ModInfo.dragonFrequency;
+                        baseValues.TryAdd(wildBiome, wildBiome.commonality);
+                        wildBiome.commonality = baseValues[wildBiome] * ModInfo.dragonFrequency;
                     }
                 }
 
                 foreach (PawnKindDef dragon in dragons)
                 {
-                    dragon.ecoSystemWeight /= ModInfo.dragonFrequency;
+                    baseValues.TryAdd(dragon, dragon.ecoSystemWeight);
+                    dragon.ecoSystemWeight = baseValues[dragon] / (ModInfo.dragonFrequency == 0 ? 1 : ModInfo.dragonFrequency);
                 }
             }
         }
