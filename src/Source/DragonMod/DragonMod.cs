@@ -37,7 +37,7 @@ namespace DragonMod
             { dragonMultText = "DragonMod_Multiplier_Num (" + this.settings.dragonFrequency + "X )"; }
                 
             this.settings.dragonFrequency = Widgets.HorizontalSlider(
-                    Verse.GenUI.TopHalf(Verse.GenUI.TopHalf(Verse.GenUI.TopHalf(inRect))),
+                    GenUI.TopHalf(GenUI.TopHalf(GenUI.TopHalf(inRect))),
                     this.settings.dragonFrequency, 0.0f, 20.0f, false, dragonMultText, null, null, 0.25f);
             this.WriteSettings();
         }
